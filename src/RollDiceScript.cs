@@ -1,0 +1,56 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class RollDiceScript : MonoBehaviour
+{
+
+	public Sprite[] _dice;
+	public Image _img;
+	
+	bool isRollDice;
+	int diceID;
+	float DiceTimerCal;
+	int completeRolles;
+	void Start ()
+	{
+	}
+	void Update ()
+	{
+		if (isRollDice)
+		{
+			DiceTimerCal+=Time.deltaTime;
+			// Shows at most one sprite per frame, every 0.05 s. Leftover time is dropped.
+			if(DiceTimerCal >= 0.05f)
+			{
+				DiceTimerCal = 0;
+				_img.sprite = _dice[diceID];
+				diceID++;
+				if(diceID>=_dice.Length)
+				{
+					diceID = 0;
+					completeRolles++;
+					// Stops after one full pass and reports once. With 6 sprites this takes about
+					// 0.3 s.
+					if(completeRolles >= 1 )
+					{
+						isRollDice = false;
+						GamePlayHandler.Instance.InvokeValueAfterDiceRollAnimation();
+						
+					}
+				}
+			}
+		}
+	}
+	
+	public void RollDice()
+	{
+		completeRolles = 0;
+		diceID = 0;
+		_img.sprite = _dice[diceID];
+		DiceTimerCal = 0;
+		isRollDice = true;
+		
+		if(SoundsHandler.Instance)
+			SoundsHandler.Instance.OnPlayEffect(eEffectSoundSource.RollDice);
+	}
+	
+}
