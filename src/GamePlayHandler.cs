@@ -357,7 +357,7 @@ public class GamePlayHandler : MonoBehaviour
 		// as the last places and the game ends. A currentPlayer value of -1 then tells
 		// CheckForTurns to stop.
 		if (_CompletedPlayers.Count >= StaticVariables.i_TotalActivePlayers - 1) {
-			for(int i =0;4>i;i++) {
+			for(int i =0;StaticVariables.i_TotalActivePlayers>i;i++) {
 				if (!_CompletedPlayers.Contains (i)) {
 					// Seat 0 still being unfinished at the end counts as a loss for the local
 					// player.

@@ -701,6 +701,12 @@ public class MenuPageHandler : MonoBehaviour
         ResetPlayerNamesVsCPU(false);
         obj_GlobalMultiPlayerConnectivity.SetActive(true);
         StartCoroutine(obj_GlobalMultiPlayerConnectivity.GetComponent<PopUpAnimationHandler>().OnEntryAnimation(e_GAME_STATE.Connectivity));
+        // The search ends after a few seconds: unless it was closed, the online game loads.
+        yield return new WaitForSeconds(3f);
+        if (StaticVariables.mGameState == e_GAME_STATE.Connectivity)
+        {
+            SceneManager.LoadScene("Loading");
+        }
     }
 
     /// <summary>
@@ -1246,17 +1252,17 @@ public class MenuPageHandler : MonoBehaviour
 
     #region FREE CASH METHODS
     /// <summary>
-    /// Asks the ad layer for a coin reward video. This handler adds no coins.
+    /// Asks the ad layer for a coin reward video, which pays through OnWatchVideoFreeCashSuccess.
     /// </summary>
     void OnFREECASHClick()
     {
-        ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinVideoAds);
+        ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinVideoAds, OnWatchVideoFreeCashSuccess);
     }
 
     /// <summary>
     /// Adds the fixed free-cash amount to the coin total.
     /// </summary>
-    void OnWatchVideoFreeCashSuccess()
+    void OnWatchVideoFreeCashSuccess(eBUTTON_CALL_STATE mState)
     {
         StaticVariables.iTotalCoins += StaticVariables.iFreeCashVal;
     }

@@ -152,13 +152,13 @@ public class UIHandler : MonoBehaviour
 
 	void OnFREECASHClick ()
 	{
-		ExternalInterfaceHandler.Instance.OnExternalCallFromGame (eBUTTON_CALL_STATE.CoinVideoAds, null);
+		ExternalInterfaceHandler.Instance.OnExternalCallFromGame (eBUTTON_CALL_STATE.CoinVideoAds, OnWatchVideoFreeCashSuccess);
 	}
 
 	/// <summary>
 	/// Adds the fixed free-cash amount to the shared coin total.
 	/// </summary>
-	void OnWatchVideoFreeCashSuccess ()
+	void OnWatchVideoFreeCashSuccess (eBUTTON_CALL_STATE mState)
 	{
 		StaticVariables.iTotalCoins += StaticVariables.iFreeCashVal;
 	}

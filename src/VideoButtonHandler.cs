@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Extra-roll button for CPU games: 3 free uses, then 400 coins refill the uses to 3.
+/// Extra-roll button for CPU games: 3 free uses, then 400 coins refill the uses to 3; with fewer
+/// coins a reward video gives them.
 /// </summary>
 public class VideoButtonHandler : MonoBehaviour {
 
@@ -36,6 +37,8 @@ public class VideoButtonHandler : MonoBehaviour {
 			}
 			count = 3;
 			UpdateCount ();
+		} else {
+			ExternalInterfaceHandler.Instance.OnExternalCallFromGame (eBUTTON_CALL_STATE.RewardVideoAds, OnRethrowVideo);
 		}
 	}
 

@@ -1,0 +1,39 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>Boots the host in-process with fresh shared state; tests type commands as a user does.</summary>
+public abstract class GameTest
+{
+	protected Host host = new Host ();
+
+	protected GameTest ()
+	{
+		PlayerPrefs.DeleteAll ();
+		StaticVariables.mGameState = e_GAME_STATE.None;
+		StaticVariables.mGameMode = e_GAME_MODE.CPU;
+		StaticVariables.m_bIsTutorialMode = false;
+		StaticVariables.sSceneToBeLoaded = "MenuScene";
+		StaticVariables.i_TotalActivePlayers = 4;
+		StaticVariables.iBetAmount = 500;
+		StaticVariables.bInternetConnectionStatus = true;
+	}
+
+	/// <summary>Runs the commands in order and returns all they printed.</summary>
+	protected string Run (params string[] commands)
+	{
+		return string.Concat (commands.Select (c => host.Run (c)));
+	}
+
+	/// <summary>Starts the game with a profile made and the tutorial done, at the menu.</summary>
+	protected void AtMenu ()
+	{
+		PlayerPrefs.SetString ("LUDO_PLAYER1_NAME", "Ann");
+		PlayerPrefs.SetInt ("LUDO_TUTORIALS", 1);
+		host.Boot (7);
+		Run ("wait 1");
+		Assert.Equal (e_GAME_STATE.Menu, StaticVariables.mGameState);
+	}
+}
