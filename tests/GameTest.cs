@@ -36,4 +36,21 @@ public abstract class GameTest
 		Run ("wait 1");
 		Assert.Equal (e_GAME_STATE.Menu, StaticVariables.mGameState);
 	}
+
+	/// <summary>From the menu, starts a game against the computer.</summary>
+	protected void StartCpuGame ()
+	{
+		AtMenu ();
+		Run ("Single", "Play", "wait 2");
+		Assert.Equal ("GamePlay", UnityStandIn.Engine.sceneName);
+	}
+
+	/// <summary>Rolls and moves for seat 0 until the game-complete page opens.</summary>
+	protected void PlayToGameComplete ()
+	{
+		for (int turn = 0; turn < 400 && StaticVariables.mGameState != e_GAME_STATE.GameComplete; turn++) {
+			Run ("Dice", "Blue0", "Blue1", "Blue2", "Blue3", "wait 3");
+		}
+		Assert.Equal (e_GAME_STATE.GameComplete, StaticVariables.mGameState);
+	}
 }
