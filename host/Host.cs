@@ -12,22 +12,19 @@ using UnityStandIn;
 public class Host
 {
 	StringWriter output;
+	TextWriter console;
 	Dictionary<string, bool> pagesShown = new Dictionary<string, bool> ();
 	Dictionary<Text, string> textsShown = new Dictionary<Text, string> ();
-
-	public Host ()
-	{
-		Engine.SceneLoaded += name => {
-			pagesShown.Clear ();
-			Print ("scene loaded: " + name);
-		};
-	}
 
 	/// <summary>Starts the game afresh: the Managers object, then the Loading scene, which loads the menu.</summary>
 	public string Boot (int seed)
 	{
 		Begin ();
 		Engine.Reset ();
+		Engine.SceneLoaded += name => {
+			pagesShown.Clear ();
+			Print ("scene loaded: " + name);
+		};
 		VideoAd.Reset ();
 		BillingStore.Reset ();
 		UnityEngine.Random.InitState (seed);
@@ -51,6 +48,7 @@ public class Host
 		try {
 			switch (words [0]) {
 			case "quit":
+				End ();
 				return null;
 			case "buttons":
 				Print (string.Join (" ", Tappable ().Select (c => c.name).Distinct ()));
@@ -92,24 +90,48 @@ public class Host
 		return Settle (seconds);
 	}
 
+	/// <summary>From here to End, what is printed (the host's lines, Debug.Log, the stand-ins) is also kept.</summary>
 	void Begin ()
 	{
+		console = console ?? Console.Out;
 		output = new StringWriter ();
+		Console.SetOut (new Tee (console, output));
 	}
 
 	void Print (string line)
 	{
-		if (output != null) {
-			output.WriteLine (line);
-		}
 		Console.WriteLine (line);
 	}
 
 	string End ()
 	{
-		string printed = output.ToString ();
-		output = null;
-		return printed;
+		Console.SetOut (console);
+		return output.ToString ();
+	}
+
+	class Tee : TextWriter
+	{
+		TextWriter first, second;
+
+		public Tee (TextWriter first, TextWriter second)
+		{
+			this.first = first;
+			this.second = second;
+		}
+
+		public override System.Text.Encoding Encoding { get { return first.Encoding; } }
+
+		public override void Write (char value)
+		{
+			first.Write (value);
+			second.Write (value);
+		}
+
+		public override void Write (string value)
+		{
+			first.Write (value);
+			second.Write (value);
+		}
 	}
 
 	/// <summary>Runs the frames, then prints the pages and texts that changed and the status line.</summary>

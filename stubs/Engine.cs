@@ -54,6 +54,7 @@ namespace UnityStandIn
 			sceneName = null;
 			time = 0;
 			exceptionCount = 0;
+			SceneLoaded = null;
 			Input.heldKeys.Clear ();
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		}

@@ -104,8 +104,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return UnityStandIn.Engine.FrameTime; } }
-
-		public static float time { get { return (float)UnityStandIn.Engine.time; } }
 	}
 
 	public static class Random
