@@ -114,10 +114,7 @@ public class GamePagesTests : GameTest
 		host.Boot (8);
 		Run ("wait 1", "Single", "Play", "wait 2");
 		CountVideos ();
-		string shown = "";
-		for (int turn = 0; turn < 400 && !shown.Contains ("shown: GameComplete"); turn++) {
-			shown = Run ("Dice", "Blue0", "Blue1", "Blue2", "Blue3", "wait 3");
-		}
+		string shown = PlayToGameComplete ();
 		Assert.Contains ("txt_Winner1: 1. Ann (Blue)", shown);
 		Assert.Contains ("txt_Winner2: 2. CPU 1 (Yellow)", shown);
 		Assert.Contains ("txt_Rewards: 500", shown);

@@ -45,12 +45,14 @@ public abstract class GameTest
 		Assert.Equal ("GamePlay", UnityStandIn.Engine.sceneName);
 	}
 
-	/// <summary>Rolls and moves for seat 0 until the game-complete page opens.</summary>
-	protected void PlayToGameComplete ()
+	/// <summary>Rolls and moves for seat 0 until the game-complete page opens; returns all that printed.</summary>
+	protected string PlayToGameComplete ()
 	{
+		string shown = "";
 		for (int turn = 0; turn < 400 && StaticVariables.mGameState != e_GAME_STATE.GameComplete; turn++) {
-			Run ("Dice", "Blue0", "Blue1", "Blue2", "Blue3", "wait 3");
+			shown += Run ("Dice", "Blue0", "Blue1", "Blue2", "Blue3", "wait 3");
 		}
 		Assert.Equal (e_GAME_STATE.GameComplete, StaticVariables.mGameState);
+		return shown;
 	}
 }

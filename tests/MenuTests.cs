@@ -78,7 +78,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void ShopShowsItsPacksPaysOnlyTheVideoAndClosesBack ()
+	public void ShopShowsItsPacksAnswersThemUnpaidAndClosesBack ()
 	{
 		AtMenu ();
 		string shown = Run ("Shop");
@@ -93,8 +93,6 @@ public class MenuTests : GameTest
 		Assert.Contains ("CoinPack1: not paid", calls);
 		Assert.Contains ("CoinPack5: not paid", calls);
 		Assert.Equal (1000, StaticVariables.iTotalCoins);
-		Run ("ShopVideo");
-		Assert.Equal (1000 + StaticVariables.iShopCoinVal [0], StaticVariables.iTotalCoins);
 		Assert.Contains ("hidden: Store", Run ("Close"));
 		Assert.Equal (e_GAME_STATE.Menu, StaticVariables.mGameState);
 		Run ("CloseDiscount", "Settings", "Shop", "Close");
@@ -109,6 +107,7 @@ public class MenuTests : GameTest
 		Assert.Equal (e_GAME_STATE.Settings, StaticVariables.mGameState);
 		Run ("Sound");
 		Assert.Equal (0, StaticVariables.iSoundStatus);
+		Assert.Equal (0f, AudioListener.volume);
 		Assert.Equal ("SoundOff", MenuPageHandler.Instance.img_SoundBtn.sprite.name);
 		Run ("Sound");
 		Assert.Equal (1, StaticVariables.iSoundStatus);

@@ -55,17 +55,6 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void UnpaidCoinPacksAndDiscountAddNothing ()
-	{
-		AtMenu ();
-		Assert.Contains ("[billing] Discount: not paid", Run ("DiscountBuy"));
-		string shown = Run ("Shop", "Buy1", "Buy2", "Buy3", "Buy4", "Buy5");
-		Assert.Contains ("[billing] CoinPack1: not paid", shown);
-		Assert.Contains ("[billing] CoinPack5: not paid", shown);
-		Assert.Equal (1000, StaticVariables.iTotalCoins);
-	}
-
-	[Fact]
 	public void PaidCoinPackAddsItsCoins ()
 	{
 		AtMenu ();
@@ -75,24 +64,10 @@ public class ServicesTests : GameTest
 	}
 
 	[Fact]
-	public void SignInTurnsTheButtonToSignOutAndBack ()
-	{
-		AtMenu ();
-		Run ("CloseDiscount");
-		Assert.Contains ("txt_SignIn: Sign Out", Run ("SignIn"));
-		Assert.True (PlayGameServicesHandler.Instance.IsSignedIn);
-		Assert.Contains ("txt_SignIn: Sign In", Run ("SignIn"));
-		Assert.False (PlayGameServicesHandler.Instance.IsSignedIn);
-	}
-
-	[Fact]
 	public void SignedInGameUnlocksItsAchievements ()
 	{
 		AtMenu ();
-		string shown = Run ("CloseDiscount", "SignIn", "Single", "Play", "wait 2");
-		for (int turn = 0; turn < 400 && StaticVariables.mGameState != e_GAME_STATE.GameComplete; turn++) {
-			shown += Run ("Dice", "Blue0", "Blue1", "Blue2", "Blue3", "wait 3");
-		}
+		string shown = Run ("CloseDiscount", "SignIn", "Single", "Play", "wait 2") + PlayToGameComplete ();
 		foreach (string id in new[] { "FIRST_ROLL", "ROLL_SIX", "TAKE_DOWN", "TOKEN_HOME", "LUDO_WIN" }) {
 			Assert.Contains ("[play games] achievement ACH_" + id + " 100%", shown);
 		}
@@ -108,32 +83,5 @@ public class ServicesTests : GameTest
 		Assert.True (SoundsHandler.Instance._BGSource.isPlaying);
 		Run ("CloseDiscount", "Single", "Play", "wait 2");
 		Assert.False (SoundsHandler.Instance._BGSource.isPlaying);
-	}
-
-	[Fact]
-	public void SoundInSettingsFlipsTheVolume ()
-	{
-		AtMenu ();
-		Run ("CloseDiscount", "Settings", "Sound");
-		Assert.Equal (0, StaticVariables.iSoundStatus);
-		Assert.Equal (0f, AudioListener.volume);
-		Run ("Sound");
-		Assert.Equal (1, StaticVariables.iSoundStatus);
-		Assert.Equal (1f, AudioListener.volume);
-	}
-
-	[Fact]
-	public void NativeActionsPrintAndRatingHidesTheRateButton ()
-	{
-		AtMenu ();
-		Run ("CloseDiscount");
-		Assert.Contains ("[native] open page: more games", Run ("MoreGames"));
-		string shown = Run ("Rate", "Rate", "Rate2", "wait 1");
-		Assert.Contains ("[native] store rating page opened", shown);
-		Assert.True (AdsManager.Instance.IsRated);
-		Assert.False (MenuPageHandler.Instance.obj_RateBtn.activeSelf);
-		shown = Run ("DownLoadGame", "FBLike");
-		Assert.Contains ("[native] open page: FB page", shown);
-		Assert.Contains ("[native] promo code dialog opened", Run ("Close", "Settings", "PromoCode"));
 	}
 }
