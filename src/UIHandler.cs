@@ -230,17 +230,19 @@ public class UIHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// iGameWin and the achievement are counted each time this page is shown. The ad call waits
-	/// 0.25s for the entry animation. The rate/share check waits a further 1s so those pop-ups open
-	/// over this page.
+	/// When seat 0 finished first, iGameWin and the achievement are counted each time this page is
+	/// shown. The ad call waits 0.25s for the entry animation. The rate/share check waits a further
+	/// 1s so those pop-ups open over this page.
 	/// </summary>
 	public IEnumerator ShowGameCompletedPage (float delay = 0f)
 	{
 		yield return new WaitForSeconds (delay);
-		StaticVariables.iGameWin++;
+		if (GamePlayHandler.Instance._winnersList [0].PlayerID == 0) {
+			StaticVariables.iGameWin++;
 
-		if (AchievementsHandler.Instance) {
-			AchievementsHandler.Instance.OnLudoWin ();
+			if (AchievementsHandler.Instance) {
+				AchievementsHandler.Instance.OnLudoWin ();
+			}
 		}
 
 		obj_GameWin_GameComplete.SetActive (true);

@@ -109,10 +109,8 @@ public class GamePagesTests : GameTest
 	[Fact]
 	public void GameCompleteShowsTheFinishersAndReward2XAddsItAgainMenuLeaves ()
 	{
-		PlayerPrefs.SetString ("LUDO_PLAYER1_NAME", "Ann");
-		PlayerPrefs.SetInt ("LUDO_TUTORIALS", 1);
-		host.Boot (8);
-		Run ("wait 1", "Single", "Play", "wait 2");
+		AtMenu (8);
+		Run ("Single", "Play", "wait 2");
 		CountVideos ();
 		string shown = PlayToGameComplete ();
 		Assert.Contains ("txt_Winner1: 1. Ann (Blue)", shown);

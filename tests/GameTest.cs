@@ -27,12 +27,12 @@ public abstract class GameTest
 		return string.Concat (commands.Select (c => host.Run (c)));
 	}
 
-	/// <summary>Starts the game with a profile made and the tutorial done, at the menu.</summary>
-	protected void AtMenu ()
+	/// <summary>Starts the game with a profile made and the tutorial done, at the menu; the seed decides the rolls.</summary>
+	protected void AtMenu (int seed = 7)
 	{
 		PlayerPrefs.SetString ("LUDO_PLAYER1_NAME", "Ann");
 		PlayerPrefs.SetInt ("LUDO_TUTORIALS", 1);
-		host.Boot (7);
+		host.Boot (seed);
 		Run ("wait 1");
 		Assert.Equal (e_GAME_STATE.Menu, StaticVariables.mGameState);
 	}

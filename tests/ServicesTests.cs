@@ -66,7 +66,7 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void SignedInGameUnlocksItsAchievements ()
 	{
-		AtMenu ();
+		AtMenu (4);																// A GAME THAT SEAT 0 WINS
 		string shown = Run ("CloseDiscount", "SignIn", "Single", "Play", "wait 2") + PlayToGameComplete ();
 		foreach (string id in new[] { "FIRST_ROLL", "ROLL_SIX", "TAKE_DOWN", "TOKEN_HOME", "LUDO_WIN" }) {
 			Assert.Contains ("[play games] achievement ACH_" + id + " 100%", shown);
