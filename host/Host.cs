@@ -14,7 +14,7 @@ public class Host
 	StringWriter output;
 	TextWriter console;
 	Dictionary<string, bool> pagesShown = new Dictionary<string, bool> ();
-	Dictionary<Text, string> textsShown = new Dictionary<Text, string> ();
+	Dictionary<Behaviour, string> textsShown = new Dictionary<Behaviour, string> ();
 
 	/// <summary>Starts the game afresh: the Managers object, then the Loading scene, which loads the menu.</summary>
 	public string Boot (int seed)
@@ -134,7 +134,7 @@ public class Host
 		}
 	}
 
-	/// <summary>Runs the frames, then prints the pages and texts that changed and the status line.</summary>
+	/// <summary>Runs the frames, then prints the pages, texts and button pictures that changed, and the status line.</summary>
 	string Settle (float seconds)
 	{
 		for (int frame = 0; frame < Math.Round (seconds * 30); frame++) {
@@ -149,12 +149,14 @@ public class Host
 			}
 			pagesShown [page.Key] = shown;
 		}
-		foreach (Text text in Components<Text> ()) {
+		foreach (Behaviour shown in Components<Behaviour> ()) {
+			Image image = shown is Image && shown.GetComponent<Button> () ? (Image)shown : null;
+			string value = shown is Text ? ((Text)shown).text : (image && image.sprite ? image.sprite.name : "");
 			string before;
-			if (text.gameObject.activeInHierarchy && text.text != "" && (!textsShown.TryGetValue (text, out before) || before != text.text)) {
-				Print (text.name + ": " + text.text);
+			if (shown.gameObject.activeInHierarchy && value != "" && (!textsShown.TryGetValue (shown, out before) || before != value)) {
+				Print (shown.name + ": " + value);
 			}
-			textsShown [text] = text.gameObject.activeInHierarchy ? text.text : null;
+			textsShown [shown] = shown.gameObject.activeInHierarchy ? value : null;
 		}
 		Print ("[" + Engine.sceneName + "] state: " + StaticVariables.mGameState + ", coins: " + StaticVariables.iTotalCoins);
 		return End ();
