@@ -12,7 +12,6 @@ public class ExternalInterfaceHandler : MonoBehaviour
 	// PRICES OF PACKS 1 TO 5, THEN THE DISCOUNTED PACK 5
 	public string[] _BuyButtonPrices = { "$0.99", "$1.99", "$3.99", "$7.99", "$14.99", "$7.49" };
 	public string strDiscountOffer = "50% OFF";
-	public string strGameLink = "https://play.google.com/store/apps/details?id=com.ludo.game";
 
 	void Awake ()
 	{
@@ -51,7 +50,7 @@ public class ExternalInterfaceHandler : MonoBehaviour
 			break;
 		case eBUTTON_CALL_STATE.FBShare:
 			AdsManager.Instance.IsShared = true;
-			BigCodeLibHandler.Instance.ShareText ("Play Ludo with me! " + strGameLink);
+			BigCodeLibHandler.Instance.ShareText ("Play Ludo with me!");
 			break;
 		case eBUTTON_CALL_STATE.FreeCash_FB:
 		case eBUTTON_CALL_STATE.FreeCash_Insta:

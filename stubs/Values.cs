@@ -48,11 +48,6 @@ namespace UnityEngine
 		{
 			return new Vector3 (a.x * d, a.y * d, a.z * d);
 		}
-
-		public override string ToString ()
-		{
-			return string.Format ("({0:0.0}, {1:0.0}, {2:0.0})", x, y, z);
-		}
 	}
 
 	public struct Color
@@ -229,7 +224,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public bool isPlaying;
-		public AudioClip lastOneShot;
 
 		public void Play ()
 		{
@@ -243,22 +237,17 @@ namespace UnityEngine
 
 		public void PlayOneShot (AudioClip oneShot)
 		{
-			lastOneShot = oneShot;
 		}
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
-
 		public void Play ()
 		{
-			isPlaying = true;
 		}
 
 		public void Stop ()
 		{
-			isPlaying = false;
 		}
 	}
 }
