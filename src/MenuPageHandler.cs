@@ -651,8 +651,8 @@ public class MenuPageHandler : MonoBehaviour
         yield return new WaitForSeconds(delay);
         StaticVariables.mGameMode = e_GAME_MODE.CPU;
         ResetPlayerNamesVsCPU(true);
-        // A game against the CPU always starts with two active players. Local and online modes
-        // leave the count unchanged.
+        // A game against the CPU always starts with two active players; the local and online
+        // pickers set back the four seats their pages show.
         StaticVariables.i_TotalActivePlayers = 2;
         obj_SinglePlayer.SetActive(true);
         StartCoroutine(obj_SinglePlayer.GetComponent<SinglePlayerHandler>().OnEntryAnimation(e_GAME_STATE.ColorSelection));
@@ -670,6 +670,7 @@ public class MenuPageHandler : MonoBehaviour
         yield return new WaitForSeconds(delay);
         StaticVariables.mGameMode = e_GAME_MODE.LOCAL;
         ResetPlayerNamesVsCPU(false);
+        StaticVariables.i_TotalActivePlayers = 4;
         obj_LocalMultiPlayer.SetActive(true);
         StartCoroutine(obj_LocalMultiPlayer.GetComponent<SinglePlayerHandler>().OnEntryAnimation(e_GAME_STATE.ColorSelection));
     }
@@ -685,6 +686,7 @@ public class MenuPageHandler : MonoBehaviour
         yield return new WaitForSeconds(delay);
         StaticVariables.mGameMode = e_GAME_MODE.GLOBAL;
         ResetPlayerNamesVsCPU(false);
+        StaticVariables.i_TotalActivePlayers = 4;
         obj_GlobalMultiPlayer.SetActive(true);
         StartCoroutine(obj_GlobalMultiPlayer.GetComponent<SinglePlayerHandler>().OnEntryAnimation(e_GAME_STATE.ColorSelection));
     }

@@ -41,6 +41,7 @@ public class MenuTests : GameTest
 	public void LocalPickerEditsThePlayersNamesAndPlays ()
 	{
 		AtMenu ();
+		Run ("Single", "Close");
 		Assert.Contains ("shown: LocalMultiPlayer", Run ("Local"));
 		Assert.Equal (e_GAME_MODE.LOCAL, StaticVariables.mGameMode);
 		Assert.Equal ("Player 2", MenuPageHandler.Instance.ip_Player [1].text);
@@ -50,6 +51,8 @@ public class MenuTests : GameTest
 		string shown = Run ("Play", "wait 2");
 		Assert.Equal ("GamePlay", Engine.sceneName);
 		Assert.Contains ("txt_PlayerName1: Zoe", shown);
+		Assert.Equal (4, StaticVariables.i_TotalActivePlayers);
+		Assert.Contains ("Green3", Run ("board"));
 		Assert.Equal (e_GAME_MODE.LOCAL, StaticVariables.mGameMode);
 	}
 
