@@ -337,7 +337,7 @@ public class GamePlayHandler : MonoBehaviour
 
 				// ENABLE WIN IMAGE
 				obj_PlayerDiceAreaUI.transform.parent.GetChild(0).gameObject.SetActive(true);
-				obj_PlayerDiceAreaUI.transform.parent.GetChild(6).gameObject.GetComponent<Image>().sprite = spr_WinImgs[i];
+				obj_PlayerDiceAreaUI.transform.parent.GetChild(6).gameObject.GetComponent<Image>().sprite = spr_WinImgs[_CompletedPlayers.Count - 1];
 
 				// STORE WINNER DETAILS
 				SetDetailsOfWinners(i);

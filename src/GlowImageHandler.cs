@@ -37,6 +37,6 @@ public class GlowImageHandler : MonoBehaviour
 	
 	void OnDisable()
 	{
-		StopCoroutine(SwapGlow());
+		StopAllCoroutines();
 	}
 }

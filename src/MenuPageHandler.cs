@@ -678,6 +678,7 @@ public class MenuPageHandler : MonoBehaviour
     IEnumerator CloseLocalPlayerColorPicker(float delay)
     {
         yield return new WaitForSeconds(delay);
+        ParticleVisibility(true);
         StartCoroutine(obj_LocalMultiPlayer.GetComponent<SinglePlayerHandler>().OnExitAnimation());
     }
 
@@ -694,6 +695,7 @@ public class MenuPageHandler : MonoBehaviour
     IEnumerator CloseGlobalPlayerColorPicker(float delay)
     {
         yield return new WaitForSeconds(delay);
+        ParticleVisibility(true);
         StartCoroutine(obj_GlobalMultiPlayer.GetComponent<SinglePlayerHandler>().OnExitAnimation());
     }
 

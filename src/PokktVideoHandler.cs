@@ -40,6 +40,25 @@ public class PokktVideoHandler : MonoBehaviour
         VideoAd.AdGratifiedEvent += OnAdGratified;
     }
 
+    void OnDisable()
+    {
+        VideoAd.AdCachingCompletedEvent -= OnAdCached;
+
+        VideoAd.AdCachingFailedEvent -= OnAdCachingFailed;
+
+        VideoAd.AdDisplayedEvent -= OnAdDisplayed;
+
+        VideoAd.AdFailedToShowEvent -= OnAdFailedToShow;
+
+        VideoAd.AdSkippedEvent -= OnAdSkipped;
+
+        VideoAd.AdCompletedEvent -= OnAdCompleted;
+
+        VideoAd.AdClosedEvent -= OnAdClosed;
+
+        VideoAd.AdGratifiedEvent -= OnAdGratified;
+    }
+
     private void OnAdAvailability(string screenName, bool isRewarded, bool isAvailable)
     {
         BigCodeLibHandler.Instance.DismissLoading();

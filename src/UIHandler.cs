@@ -397,7 +397,8 @@ public class UIHandler : MonoBehaviour
 
 	/// <summary>
 	/// Only GLOBAL mode checks connectivity, and only when focus returns. The lost-connection
-	/// pop-up opens once. If the connection is back while it shows, it is hidden and play resumes.
+	/// pop-up opens while it is lost. If the connection is back while it shows, it is hidden and
+	/// play resumes, and a later loss opens it again.
 	/// </summary>
 	void OnApplicationFocus (bool hasFocus)
 	{
@@ -438,5 +439,6 @@ public class UIHandler : MonoBehaviour
 	{
 		StaticVariables.mGameState = e_GAME_STATE.GamePlay;
 		obj_InternetConnectivity.SetActive (false);
+		isInternetPopUpVisible = false;
 	}
 }

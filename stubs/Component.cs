@@ -84,9 +84,9 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopCoroutine (IEnumerator routine)
+		public void StopAllCoroutines ()
 		{
-			Engine.coroutines.RemoveAll (co => co.routine == routine);
+			Engine.coroutines.RemoveAll (co => co.owner == this);
 		}
 
 		public void Invoke (string methodName, float time)

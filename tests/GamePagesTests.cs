@@ -155,6 +155,8 @@ public class GamePagesTests : GameTest
 		Assert.Equal (e_GAME_STATE.InternetConnectivity, StaticVariables.mGameState);
 		Assert.Contains ("hidden: InternetConnectivity", Run ("online", "focus"));
 		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+		Assert.Contains ("shown: InternetConnectivity", Run ("offline", "focus"));	// A LATER LOSS OPENS IT AGAIN
+		Assert.Contains ("hidden: InternetConnectivity", Run ("online", "focus"));
 		string board = Run ("board");
 		Assert.NotEqual (board, Run ("wait 20", "board"));
 		Run ("back", "Yes", "wait 2", "Global", "Play", "wait 4", "offline", "focus");

@@ -22,6 +22,22 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void TheMenuGlowStepsEveryHalfSecondAlsoAfterItsScriptIsReEnabled ()
+	{
+		AtMenu ();
+		GlowImageHandler glow = UnityEngine.Object.FindObjectOfType<GlowImageHandler> ();
+		glow.enabled = false;
+		glow.enabled = true;
+		int changes = 0;
+		for (int frame = 0; frame < 67; frame++) {
+			bool first = glow._glowImgs [0].enabled;
+			Engine.Frame ();
+			changes += first != glow._glowImgs [0].enabled ? 1 : 0;
+		}
+		Assert.Equal (4, changes);
+	}
+
+	[Fact]
 	public void SingleOpensTheColourPickerAndPlaysAgainstTheComputer ()
 	{
 		AtMenu ();

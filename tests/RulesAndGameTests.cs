@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
 
@@ -28,6 +29,7 @@ public class RulesAndGameTests : GameTest
 		PlayToGameComplete ();
 		Assert.Equal (new[] { 1, 0 }, GamePlayHandler.Instance._winnersList.Select (w => w.PlayerID));
 		Assert.Equal (new[] { Colors.Yellow, Colors.Blue }, GamePlayHandler.Instance._winnersList.Select (w => w.ColorPicked));
+		Assert.Equal ("Win0", GamePlayHandler.Instance.obj_PlayerUI_HUD [1].transform.GetChild (6).GetComponent<Image> ().sprite.name);	// FIRST PLACE
 		Assert.True (Scenes.pages ["GameComplete"].activeSelf);
 		Assert.Equal (1, StaticVariables.iGamePlayed);
 		Assert.Equal (1, StaticVariables.iGameLost);

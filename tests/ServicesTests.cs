@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Pokkt.PokktAds;
 using UnityEngine;
 using Xunit;
@@ -12,8 +13,11 @@ public class ServicesTests : GameTest
 		string shown = Run ("ShopVideo").Replace ("\r", "");
 		Assert.Contains ("[native] loading: Please Wait - Loading video\n[ads] rewarded video cached\n[native] loading closed\n[ads] rewarded video shown to the end", shown);
 		Assert.Equal (1000 + StaticVariables.iShopCoinVal [0], StaticVariables.iTotalCoins);
+		PokktVideoHandler.Instance.enabled = false;
+		PokktVideoHandler.Instance.enabled = true;								// RE-ENABLED, IT STILL HEARS EACH AD ONCE
+		Assert.Single (Regex.Matches (Run ("ShopVideo"), "video shown to the end"));
 		Assert.Contains ("non-rewarded video shown", Run ("Close", "Single", "Play", "wait 2"));
-		Assert.Equal (1000 + StaticVariables.iShopCoinVal [0], StaticVariables.iTotalCoins);
+		Assert.Equal (1000 + 2 * StaticVariables.iShopCoinVal [0], StaticVariables.iTotalCoins);
 	}
 
 	[Fact]
