@@ -86,7 +86,7 @@ public class GamePlayHandler : MonoBehaviour
 		Instance = this;
 		// The saved sound setting becomes the global volume, so 0 mutes the game and 1 plays at
 		// full volume.
-		AudioListener.volume = (float)StaticVariables.iSoundStatus;
+		AudioListener.volume = StaticVariables.iSoundStatus;
 		if (SoundsHandler.Instance) {
 			SoundsHandler.Instance.OnChangeBGSound (eBGSoundSource.NOSound);
 		}
@@ -661,7 +661,7 @@ public class GamePlayHandler : MonoBehaviour
 
 		// The rules object changes the shared piece and square arrays in place. The animations
 		// below read the new positions from those arrays.
-		GameState gs = _Rules.parseEvent (_event);																		// PARSE THE GAME EVENT TO UPDATE THE STATE
+		_Rules.parseEvent (_event);																						// PARSE THE GAME EVENT TO UPDATE THE STATE
 
 		SetPositionBasedOnSquareValues ();
 
@@ -784,7 +784,6 @@ public class GamePlayHandler : MonoBehaviour
 	/// <param name="_piece">Piece.</param>
 	IEnumerator ChangePosToExit(Piece _piece)
 	{
-		int refVal = currentPlayer;
 		// The move starts on the shared track and ends in the exit lane. The first loop walks
 		// until the step count reaches 51, and the second loop covers the rest inside the exit
 		// lane.
@@ -1026,7 +1025,7 @@ public class GamePlayHandler : MonoBehaviour
 						refObj.transform.localPosition = refPositionObj.transform.localPosition;
 					}else
 					{
-						float _index = 0;
+						int _index = 0;
 						Transform refPositionObj = null;
 						if(square.Occupant != null && square.Occupant.Count>0)
 						{
@@ -1056,7 +1055,7 @@ public class GamePlayHandler : MonoBehaviour
 
 							GameObject refObj = _obj [id];
 							refObj.transform.localScale = Vector3.one * 0.8f;
-							refObj.transform.SetSiblingIndex ((int)_index);
+							refObj.transform.SetSiblingIndex (_index);
 
 							// The offset is (count + i) * 5, measured from a base moved back by
 							// count * 7. Example: two pieces land at -4 and +1 along that axis.
@@ -1125,7 +1124,7 @@ public class GamePlayHandler : MonoBehaviour
 						refObj.transform.localPosition = refPositionObj.transform.localPosition;
 					}else
 					{
-						float _index = 0;
+						int _index = 0;
 						Transform refPositionObj = null;
 						for (int i =0;i < square.Occupant.Count; i++) {
 							Piece tempPiece = square.Occupant [i];
@@ -1157,7 +1156,7 @@ public class GamePlayHandler : MonoBehaviour
 							refPositionObj = obj_ExitPositionsRef[_arrIndex]._ExitImgPos[tempPiece.Steps - 51];
 
 							refObj.transform.localScale = Vector3.one * 0.8f;
-							refObj.transform.SetSiblingIndex ((int)_index);
+							refObj.transform.SetSiblingIndex (_index);
 
 							float _offset = (square.Occupant.Count + i) * 5;
 							if((refPositionObj.GetComponent<RectTransform>()).localEulerAngles.z != 90)

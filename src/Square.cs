@@ -38,9 +38,8 @@ public class Square : BoardObject {
 	public override string ToString ()
 	{
 		// Occupant is a public field and can be set to null; this prints none in that case.
-		string ret = Occupant != null ?
+		return Occupant != null ?
 			                          string.Format ("\nSquare, color: {0}, id: {1}, is occupied by: {2}", color, SquareID, Occupant):
 			                          string.Format ("\nSquare, color: {0}, id: {1}, is occupied by: {2}", color, SquareID, "none") ;
-		return ret;
 	}
 }
