@@ -33,7 +33,7 @@ public class GamePlayHandler : MonoBehaviour
 	private 		Image 					img_DiceResult;				// HOLDS THE DICE IMAGE
 	private 		GameObject[] 			obj_Playerbuttons;			// HOLDS THE PLAYER BUTTONS
 	private 		Colors 					_SelectedColor;				// HOLDS THE PLAYER CURRENT TURN COLOR
-	private 		Dictionary<string, object> 	_BaordValues;			// HOLDS THE BOARD STATE IN DICTIONARY
+	private 		Dictionary<string, object> 	_BoardValues;			// HOLDS THE BOARD STATE IN DICTIONARY
 	private 		Piece[][] 				_PiecesForPos;				// HOLDS THE PIECES POSITION
 	private 		Square[][] 				normalSquares;				// HOLDS THE NORMAL SQUARES LIST
 	private 		ExitSquare[][] 			exitSquares;				// HOLDS THE EXIT SQUARES LIST
@@ -132,10 +132,10 @@ public class GamePlayHandler : MonoBehaviour
 		_Rules = new GameRules();
 
 		_ludoBoard = _Rules.ludoBoard;
-		_BaordValues = _ludoBoard.State;
-		_PiecesForPos = (Piece[][]) _BaordValues["pieces"];
-		normalSquares = (Square[][]) _BaordValues["squares"];
-		exitSquares = (ExitSquare[][]) _BaordValues["exitsquares"];
+		_BoardValues = _ludoBoard.State;
+		_PiecesForPos = (Piece[][]) _BoardValues["pieces"];
+		normalSquares = (Square[][]) _BoardValues["squares"];
+		exitSquares = (ExitSquare[][]) _BoardValues["exitsquares"];
 
 		_SelectedColor = Colors.Yellow;
 		obj_Playerbuttons = obj_PlayerYellow;
@@ -695,7 +695,7 @@ public class GamePlayHandler : MonoBehaviour
 			// These two Invokes are queued 0.05 apart so the position and scale clean-up runs
 			// before CheckForTurns picks the next player.
 			Invoke ("CheckForTurns", _fPlayerMoveTime + 0.1f);
-			Invoke ("SetPostionAndScaleBasedOnOccupant", _fPlayerMoveTime + 0.05f);
+			Invoke ("SetPositionAndScaleBasedOnOccupant", _fPlayerMoveTime + 0.05f);
 			if(currentPlayer == 0 && !StaticVariables.m_bIsTutorialMode && StaticVariables.mGameMode == e_GAME_MODE.CPU)
 				UIHandler.Instance.ShowSpecialRewardButton ();
 		} else {
@@ -807,7 +807,7 @@ public class GamePlayHandler : MonoBehaviour
 				// The exit-lane reference array is ordered differently from the player index:
 				// player 1 uses entry 2, player 2 uses entry 3, player 3 uses entry 1, and player
 				// 0 keeps entry 0. The same mapping appears below and in
-				// SetPostionAndScaleBasedOnOccupant.
+				// SetPositionAndScaleBasedOnOccupant.
 				if (currentPlayer == 1) {
 					_refObj = obj_ExitPositionsRef [2]._ExitImgPos [i];
 				} else if (currentPlayer == 2) {
@@ -908,7 +908,7 @@ public class GamePlayHandler : MonoBehaviour
 			isAdsShown = false;
 			ExternalInterfaceHandler.Instance.OnExternalCallFromGame (eBUTTON_CALL_STATE.HideGPlus);
 		}
-		SetPostionAndScaleBasedOnOccupant ();
+		SetPositionAndScaleBasedOnOccupant ();
 		CheckForTurns ();
 	}
 
@@ -921,20 +921,20 @@ public class GamePlayHandler : MonoBehaviour
 		Piece _occPiece;
 		GameObject _obj = null;
 		for (int j=0; j<4; j++) {
-			GameObject[] _knokObj = null;
+			GameObject[] _knockObj = null;
 			switch (j)
 			{
 			case 0:
-				_knokObj = obj_PlayerBlue;
+				_knockObj = obj_PlayerBlue;
 				break;
 			case 1:
-				_knokObj = obj_PlayerYellow;
+				_knockObj = obj_PlayerYellow;
 				break;
 			case 2:
-				_knokObj = obj_PlayerRed;
+				_knockObj = obj_PlayerRed;
 				break;
 			case 3:
-				_knokObj = obj_PlayerGreen;
+				_knockObj = obj_PlayerGreen;
 				break;
 			}
 			for (int i=0; i<4; i++) {
@@ -944,7 +944,7 @@ public class GamePlayHandler : MonoBehaviour
 					{
 						AchievementsHandler.Instance.OnTakDown();
 					}
-					_obj = _knokObj[i];
+					_obj = _knockObj[i];
 					if (SoundsHandler.Instance) {
 						SoundsHandler.Instance.OnPlayEffect (eEffectSoundSource.Knock);						// PLAY KNOCK SOUND
 					}
@@ -973,17 +973,17 @@ public class GamePlayHandler : MonoBehaviour
 			}
 		}
 		yield return new WaitForSeconds (_fPlayerMoveTime);
-		SetPostionAndScaleBasedOnOccupant ();
+		SetPositionAndScaleBasedOnOccupant ();
 		CheckForTurns ();
 	}
 
 	/// <summary>
-	/// Sets the postion and scale based on occupant.
+	/// Sets the position and scale based on occupant.
 	/// used to minimize the scale of the piece if all the pieces are occupied in a single square for basic view
 	/// also provide consistency in pieces position , used to check number of pieces in the single square 
 	/// also to decide which piece needs to be place up front with value 0 index
 	/// </summary>
-	void SetPostionAndScaleBasedOnOccupant()
+	void SetPositionAndScaleBasedOnOccupant()
 	{
 		foreach (Square[] subSquare in normalSquares) {
 			foreach (Square square in subSquare) {

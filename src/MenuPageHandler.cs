@@ -882,13 +882,13 @@ public class MenuPageHandler : MonoBehaviour
             StaticVariables.strPlayer3_Name = "Player 3";
             StaticVariables.strPlayer4_Name = "Player 4";
         }
-        SetUSerData();
+        SetUserData();
     }
 
     /// <summary>
     /// ip_Player needs five entries. Index 4 is a second player-one field.
     /// </summary>
-    void SetUSerData()
+    void SetUserData()
     {
         txt_Player1.text = StaticVariables.strPlayer1_Name;
         txt_Player2.text = StaticVariables.strPlayer2_Name;
@@ -938,7 +938,7 @@ public class MenuPageHandler : MonoBehaviour
         {
             SoundsHandler.Instance.OnPlayEffect(eEffectSoundSource.Button);
         }
-        SetUSerData();
+        SetUserData();
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ public class RollDiceScript : MonoBehaviour
 	bool isRollDice;
 	int diceID;
 	float DiceTimerCal;
-	int completeRolles;
+	int completedRolls;
 	void Start ()
 	{
 	}
@@ -27,10 +27,10 @@ public class RollDiceScript : MonoBehaviour
 				if(diceID>=_dice.Length)
 				{
 					diceID = 0;
-					completeRolles++;
+					completedRolls++;
 					// Stops after one full pass and reports once. With 6 sprites this takes about
 					// 0.3 s.
-					if(completeRolles >= 1 )
+					if(completedRolls >= 1 )
 					{
 						isRollDice = false;
 						GamePlayHandler.Instance.InvokeValueAfterDiceRollAnimation();
@@ -43,7 +43,7 @@ public class RollDiceScript : MonoBehaviour
 	
 	public void RollDice()
 	{
-		completeRolles = 0;
+		completedRolls = 0;
 		diceID = 0;
 		_img.sprite = _dice[diceID];
 		DiceTimerCal = 0;

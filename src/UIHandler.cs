@@ -366,10 +366,10 @@ public class UIHandler : MonoBehaviour
 	void OnYesSplRewards ()
 	{
 		ExternalInterfaceHandler.Instance.OnExternalCallFromGame (eBUTTON_CALL_STATE.CharacterUnlockVideoAds, new ExternalInterfaceHandler.ExternalInterfaceCallBack (OnSplRewardsVideoCallBack));
-		delayedEnable ();
+		EnableSpecialRewardButtons ();
 	}
 
-	void delayedEnable ()
+	void EnableSpecialRewardButtons ()
 	{
 		StaticVariables.mGameState = e_GAME_STATE.SpecialReward;
 	}
